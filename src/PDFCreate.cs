@@ -1,4 +1,3 @@
-using FullSerializer;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using System;
