@@ -32,7 +32,7 @@ namespace UnityEngine
         public static bool QuitRequested { get; private set; }
 
         internal static void Register(GameObject g) { objects.Add(g); }
-        internal static IEnumerable<GameObject> AllObjects() { return objects.Where(g => !g.destroyed && !g.transform.root.gameObject.isPrefab).ToList(); }
+        public static IEnumerable<GameObject> AllObjects() { return objects.Where(g => !g.destroyed && !g.transform.root.gameObject.isPrefab).ToList(); }
 
         /// <summary>Marks an object as a prefab asset: kept out of the scene, used by Instantiate.</summary>
         public static T Prefab<T>(T root) where T : Object
@@ -52,6 +52,7 @@ namespace UnityEngine
             building = true;
             try { SceneBuilder(name); }
             finally { building = false; }
+            Pointer.PlaceCanvases();
             foreach (GameObject g in objects.ToList())
                 if (!g.awoken && g.transform.parent == null && !g.isPrefab) Awaken(g);
             SceneManager.RaiseChanged(previous, SceneManager.active);
