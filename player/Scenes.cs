@@ -11,6 +11,7 @@ static partial class Scenes
         switch (name)
         {
             case "TitleScene": TitleScene(); break;
+            case "GazeTestScene": GazeTestScene(); break;
             default: throw new ArgumentException("scene not built: " + name);
         }
     }

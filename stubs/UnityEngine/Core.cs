@@ -198,6 +198,7 @@ namespace UnityEngine
         public string tag { get { return go.tag; } set { go.tag = value; } }
         public override string name { get { return go.name; } set { go.name = value; } }
         internal virtual void OnAdded() { }
+        internal virtual void OnAwake() { }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public Component GetComponent(Type t) { return go.GetComponent(t); }

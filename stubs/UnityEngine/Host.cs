@@ -73,8 +73,10 @@ namespace UnityEngine
 
         internal static void AwakeComponent(Component c)
         {
+            if (building) return;
+            c.OnAwake();
             MonoBehaviour m = c as MonoBehaviour;
-            if (m == null || m.awakeCalled || building) return;
+            if (m == null || m.awakeCalled) return;
             m.awakeCalled = true;
             Call(m, "Awake");
         }
@@ -264,12 +266,12 @@ namespace UnityEngine
             GameObject srcRoot = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>();
             GameObject copy = CopyTree(srcRoot, map);
+            foreach (var pair in map.ToList())
+                if (pair.Key is Component) CopyFields((Component)pair.Key, (Component)pair.Value, map);
             copy.name = srcRoot.name + "(Clone)";
             if (parent != null) copy.transform.SetParent(parent, worldPositionStays && position == null);
             if (position != null) copy.transform.position = position.Value;
             if (rotation != null) copy.transform.rotation = rotation.Value;
-            foreach (var pair in map.ToList())
-                if (pair.Key is Component) CopyFields((Component)pair.Key, (Component)pair.Value, map);
             if (!building && copy.activeInHierarchy) Awaken(copy);
             return original is GameObject ? (Object)copy : (Object)map[original];
         }

@@ -291,6 +291,8 @@ namespace UnityEngine
     {
         public float duration = 1f;
         public bool loop;
+        public bool playOnAwake = true;
+        internal override void OnAwake() { if (playOnAwake) Play(); }
         [NonSerialized] float endsAt = -1f;
         public bool isPlaying { get { return endsAt >= 0 && (loop || Time.time < endsAt); } }
         public void Play() { endsAt = Time.time + duration; }
@@ -320,7 +322,12 @@ namespace UnityEngine
             clipEvents.Add(new ClipEvent { parameter = parameter, length = length, methods = methods });
         }
 
-        public void SetBool(string name, bool value) { bools[name] = value; if (value) Raise(name); }
+        public void SetBool(string name, bool value)
+        {
+            bool was = GetBool(name);
+            bools[name] = value;
+            if (value && !was) Raise(name);
+        }
         public bool GetBool(string name) { bool b; return bools.TryGetValue(name, out b) && b; }
         public void SetTrigger(string name) { Raise(name); }
 
