@@ -12,6 +12,8 @@ static partial class Scenes
         {
             case "TitleScene": TitleScene(); break;
             case "GazeTestScene": GazeTestScene(); break;
+            case "WordPadScene": WordPadScene(); break;
+            case "MainScene": MainScene(); break;
             default: throw new ArgumentException("scene not built: " + name);
         }
     }

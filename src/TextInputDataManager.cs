@@ -59,7 +59,7 @@ public class TextInputDataManager : MonoBehaviour
             Debug.Log("TextInputDataStr::" + TextInputDataStr);
         });
         // The listener is registered first so that restoring a saved file choice loads that file.
-        var setStr = SaveGame.Load(DataSetKey, "");
+        var setStr = SaveGame.Load(DataSetKey, RandomDataStr);
         TextInputDataStr = setStr;
         if (TextInputData_List.Contains(setStr))
             TextInputData_Dropdown.value = TextInputData_List.IndexOf(setStr);
