@@ -32,6 +32,7 @@ static class Program
             if (line.Length == 0 || line.StartsWith("#")) continue;
             try { Run(line); }
             catch (Exception e) { Console.WriteLine("player: " + line + ": " + e.Message); }
+            Console.Out.Flush();
         }
         if (!Host.QuitRequested)
         {
@@ -182,6 +183,7 @@ static class Program
         TMP_Dropdown dropdown = g.GetComponent<TMP_Dropdown>();
         Slider slider = g.GetComponent<Slider>();
         RadarChart chart = g.GetComponent<RadarChart>();
+        Toggle toggle = g.GetComponent<Toggle>();
         Image image = g.GetComponent<Image>();
         Button button = g.GetComponent<Button>();
         if (tmp != null) return tmp.text.Replace("\n", "\\n");
@@ -190,6 +192,7 @@ static class Program
         if (field != null) return field.text;
         if (dropdown != null) return dropdown.value + " " + dropdown.captionText.text + " [" + string.Join(", ", dropdown.options.Select(o => o.text)) + "]";
         if (slider != null) return slider.value + " (" + slider.minValue + ".." + slider.maxValue + ")";
+        if (toggle != null) return "on " + toggle.isOn;
         if (chart != null) return string.Join(", ", chart.Parameters.Select(v => v.ToString("F3")));
         if (image != null) return "color " + image.color + (button != null ? " enabled " + button.enabled : "");
         return "active " + g.activeInHierarchy;
