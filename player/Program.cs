@@ -194,7 +194,8 @@ static class Program
         if (slider != null) return slider.value + " (" + slider.minValue + ".." + slider.maxValue + ")";
         if (toggle != null) return "on " + toggle.isOn;
         if (chart != null) return string.Join(", ", chart.Parameters.Select(v => v.ToString("F3")));
-        if (image != null) return "color " + image.color + (button != null ? " enabled " + button.enabled : "");
+        if (image != null) return "color " + image.color + (button != null ? " enabled " + button.enabled : "")
+            + (image.sprite != null ? " sprite " + image.sprite.texture.width + "x" + image.sprite.texture.height : "");
         return "active " + g.activeInHierarchy;
     }
 }

@@ -95,13 +95,6 @@ public class OutputResult : MonoBehaviour
             sw.Write("Score");
             sw.Write(",");
             sw.WriteLine("PlayTime");
-            // A file with no rows yet gets the score as its first row.
-            if (playerScore.Count == 0)
-            {
-                playerName.Add(playername);
-                playerScore.Add(playerscore);
-                playerPlayTime.Add(playTime);
-            }
             for (int i = 0; i < playerScore.Count; i++)
             {
                 // The new record goes before the first lower score, so it lands after any equal
@@ -139,6 +132,13 @@ public class OutputResult : MonoBehaviour
                 {
                     break;
                 }
+            }
+            // A file with no rows yet gets the score as its first row.
+            if (playerScore.Count == 0)
+            {
+                playerName.Add(playername);
+                playerScore.Add(playerscore);
+                playerPlayTime.Add(playTime);
             }
             for (int i = 0; i < playerScore.Count; i++)
             {

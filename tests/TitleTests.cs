@@ -40,15 +40,15 @@ namespace Tests
             using (PlayerRun run = new PlayerRun())
             {
                 run.Run(PlayerRun.AcceptLicence + "print ExperimentBtn\ntype InputPlayerName taro\nprint ExperimentBtn\ntype InputPlayerAge 20\nprint ExperimentBtn\nclick DisabilitiesToggle\nquit");
-                Assert.Contains("ExperimentBtn: color RGBA(0.500, 0.500, 0.500, 1.000) enabled False", run.Output);
-                Assert.Equal("color RGBA(1.000, 1.000, 1.000, 1.000) enabled True", run.Printed("ExperimentBtn"));
+                Assert.Contains("ExperimentBtn: color RGBA(0.500, 0.500, 0.500, 1.000) enabled False sprite 4x4", run.Output);
+                Assert.Equal("color RGBA(1.000, 1.000, 1.000, 1.000) enabled True sprite 4x4", run.Printed("ExperimentBtn"));
 
                 run.Run("print InputPlayerName\nprint InputPlayerAge\nprint ExperimentBtn\nprint DisabilitiesToggle\ntype InputPlayerAge \nprint ExperimentBtn\nquit");
                 Assert.Equal("taro", run.Printed("InputPlayerName"));
                 Assert.Equal("20", run.Printed("InputPlayerAge"));
-                Assert.Contains("ExperimentBtn: color RGBA(1.000, 1.000, 1.000, 1.000) enabled True", run.Output);
+                Assert.Contains("ExperimentBtn: color RGBA(1.000, 1.000, 1.000, 1.000) enabled True sprite 4x4", run.Output);
                 Assert.Equal("on True", run.Printed("DisabilitiesToggle"));
-                Assert.Equal("color RGBA(0.500, 0.500, 0.500, 1.000) enabled False", run.Printed("ExperimentBtn"));
+                Assert.Equal("color RGBA(0.500, 0.500, 0.500, 1.000) enabled False sprite 4x4", run.Printed("ExperimentBtn"));
             }
         }
 
@@ -79,11 +79,11 @@ namespace Tests
                     click OptionBackBtn
                     print TitleText
                     quit");
-                Assert.Equal("color RGBA(1.000, 1.000, 1.000, 1.000) enabled True", run.Printed("9LBtn"));
-                Assert.Equal("color RGBA(0.300, 0.300, 0.300, 1.000) enabled True", run.Printed("15Btn"));
-                Assert.Equal("color RGBA(1.000, 1.000, 1.000, 1.000) enabled True", run.Printed("FollowTarget7Btn"));
-                Assert.Equal("color RGBA(0.300, 0.300, 0.300, 1.000) enabled True", run.Printed("FollowTarget3Btn"));
-                Assert.Equal("color RGBA(0.300, 0.300, 0.300, 1.000) enabled True", run.Printed("AnimationOFFBtn"));
+                Assert.Equal("color RGBA(1.000, 1.000, 1.000, 1.000) enabled True sprite 4x4", run.Printed("9LBtn"));
+                Assert.Equal("color RGBA(0.300, 0.300, 0.300, 1.000) enabled True sprite 4x4", run.Printed("15Btn"));
+                Assert.Equal("color RGBA(1.000, 1.000, 1.000, 1.000) enabled True sprite 4x4", run.Printed("FollowTarget7Btn"));
+                Assert.Equal("color RGBA(0.300, 0.300, 0.300, 1.000) enabled True sprite 4x4", run.Printed("FollowTarget3Btn"));
+                Assert.Equal("color RGBA(0.300, 0.300, 0.300, 1.000) enabled True sprite 4x4", run.Printed("AnimationOFFBtn"));
                 Assert.Equal("0 Random [Random, どうぶつ.txt]", run.Printed("TextInputDataDropdown"));
                 Assert.Contains("LoopCountSlider: 10 (1..10)", run.Output);
                 Assert.Contains("LoopCountText: 10", run.Output);
@@ -115,7 +115,7 @@ namespace Tests
                 // 88 holds 14 scores (b, c and the twelve z): the axis steps by 2 up to 20.
                 Assert.Equal("20\\n18\\n16\\n14\\n12\\n10\\n8\\n6\\n4\\n2\\n0\\n", run.Printed("NumOfPeopleText"));
                 // One bar per whole score from 40 to 100; the fullest is the darkest red.
-                Assert.StartsWith("color RGBA(1.000, 0.000, 0.000, 1.000)", run.Printed("ScoreBar(Clone)#49"));
+                Assert.StartsWith("color RGBA(1.000, 0.000, 0.000, 1.000) sprite", run.Printed("ScoreBar(Clone)#49"));
                 Assert.NotNull(run.Printed("ScoreBar(Clone)#61"));
                 Assert.Contains("no active object ScoreBar(Clone)#62", run.Output);
             }
