@@ -78,10 +78,12 @@ static class Program
                 Frame();
                 break;
             case "track":
-                GameObject target = Find(w[1]);
+                // Follows the object, and the next one of that name once it is gone.
+                GameObject target = null;
                 int n = (int)Math.Round(float.Parse(w[2]) / Host.FrameTime);
                 for (int i = 0; i < n && !Host.QuitRequested; i++)
                 {
+                    if (!target) target = Scenes.ActiveObjects(w[1]).FirstOrDefault();
                     if (target) Input.mousePosition = ScreenPoint(target);
                     Frame();
                 }
@@ -196,6 +198,7 @@ static class Program
         if (chart != null) return string.Join(", ", chart.Parameters.Select(v => v.ToString("F3")));
         if (image != null) return "color " + image.color + (button != null ? " enabled " + button.enabled : "")
             + (image.sprite != null ? " sprite " + image.sprite.texture.width + "x" + image.sprite.texture.height : "");
+        if (g.GetComponent<Canvas>() != null) return "canvas enabled " + g.GetComponent<Canvas>().enabled;
         return "active " + g.activeInHierarchy;
     }
 }
