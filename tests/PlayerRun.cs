@@ -104,15 +104,16 @@ namespace Tests
             foreach (string line in commands.Split('\n')) process.StandardInput.WriteLine(line.Trim());
         }
 
-        /// <summary>Prints an object and waits for what the player answers.</summary>
+        /// <summary>Prints an object and waits for what the player answers; null when it finds no such object.</summary>
         public string Ask(string name)
         {
-            int before = Lines().Count(l => l.StartsWith(name + ": "));
+            string missing = "player: print " + name + ": ";
+            int before = Lines().Count(l => l.StartsWith(name + ": ") || l.StartsWith(missing));
             Send("print " + name);
             for (int i = 0; i < 2400; i++)
             {
-                List<string> found = Lines().Where(l => l.StartsWith(name + ": ")).ToList();
-                if (found.Count > before) return found.Last().Substring(name.Length + 2);
+                List<string> found = Lines().Where(l => l.StartsWith(name + ": ") || l.StartsWith(missing)).ToList();
+                if (found.Count > before) return found.Last().StartsWith(missing) ? null : found.Last().Substring(name.Length + 2);
                 Thread.Sleep(50);
             }
             throw new TimeoutException("no answer to print " + name);
@@ -124,6 +125,8 @@ namespace Tests
             process.StandardInput.Close();
             if (!process.WaitForExit(600000)) process.Kill();
             process.WaitForExit();
+            // What the server printed of the last post is still on its way through the pipe.
+            if (server != null) Thread.Sleep(500);
             return Output;
         }
 
