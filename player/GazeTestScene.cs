@@ -101,13 +101,12 @@ static partial class Scenes
         // 視線の軌跡とヒートマップ
         Canvas trace = Canvas("GazeTraceCanvas", 2);
         trace.enabled = false;
+        // The gaze canvas shows the heat map and, over it, the gaze path that GazeView loads.
         Canvas gazeCanvas = Canvas("GazeCanvas", 2);
         gazeCanvas.enabled = false;
+        Image("HeatMapImage", gazeCanvas.transform, 0, 0, Screen.width, Screen.height);
         GameObject lineCanvas = Image("LineCanvas", gazeCanvas.transform, 0, 0, Screen.width, Screen.height).gameObject;
         lineCanvas.SetActive(false);
-        Canvas heatMap = Canvas("HeatMapCanvas", 2);
-        Image("HeatMapImage", heatMap.transform, 0, 0, Screen.width, Screen.height);
-        heatMap.gameObject.SetActive(false);
 
         // 追視の結果
         Canvas radarFollowing = Canvas("RadarChartCanvas_Following", 2);
@@ -123,12 +122,11 @@ static partial class Scenes
         Canvas stageResult = Canvas("ResultStageCanvas_Following", 2);
         stageResult.enabled = false;
         GameObject locusParent = Ui("GazeFollowLocusParent", stageResult.transform, 600, 300, 200, 200);
-        Canvas lineFollowCanvas = Canvas("GazeCanvas_Following", 2);
-        GameObject lineCanvasFollow = Image("LineCanvas_Following", lineFollowCanvas.transform, 0, 0, Screen.width, Screen.height).gameObject;
-        lineCanvasFollow.SetActive(false);
         Canvas heatMapFollow = Canvas("HeatMapCanvas_Following", 2);
+        heatMapFollow.enabled = false;
         Image("HeatMapImage_Following", heatMapFollow.transform, 0, 0, Screen.width, Screen.height);
-        heatMapFollow.gameObject.SetActive(false);
+        GameObject lineCanvasFollow = Image("LineCanvas_Following", heatMapFollow.transform, 0, 0, Screen.width, Screen.height).gameObject;
+        lineCanvasFollow.SetActive(false);
         Canvas throughTest = Canvas("ThroughTestCanvas", 3);
         throughTest.enabled = false;
         Canvas error = Canvas("ErrorCanvas", 3);
@@ -180,7 +178,7 @@ static partial class Scenes
         Set(assign, "pDFCreate", pdf);
         Set(assignFollow, "pDFCreate", pdf);
         GazeView gazeView = Add<GazeView>(Obj("GazeView"));
-        gazeView.HeatMapCanvas_Gaze = heatMap.gameObject;
+        gazeView.HeatMapCanvas_Gaze = gazeCanvas.gameObject;
         gazeView.HeatMapCanvas_GazeFollow = heatMapFollow.gameObject;
         gazeView.pointTexture = Blank(8, 8);
         gazeView.line_canvas = lineCanvas;

@@ -29,7 +29,8 @@ namespace Tests
                 run.StartServer();
                 run.Run(Start + Countdown + Dwell("Target(Clone)", 15, "5 -3", 1.4f) +
                     "wait 8\nprint ScoreText_2\nprint TimeText\nprint ParamImage\nprint OrderOfGazeText#1\nprint LineCanvas\n" +
-                    "key RightArrow\nprint LinearityText\nprint StabilityText\nkey RightArrow\nwait 0.1\nkey T\nwait 0.2\nprint TitleText\nquit");
+                    "click GraphRightBtn\nclick GraphRightBtn\nprint GraphTitleText\nclick GraphLeftBtn\nprint GraphLeftBtn\n" +
+                    "key RightArrow\nprint LinearityText\nprint StabilityText\nkey RightArrow\nprint GazeCanvas\nkey R\nwait 0.2\nkey T\nwait 0.2\nprint TitleText\nquit");
 
                 string[] csv = File.ReadAllLines(run.Files("YOUR_RECORD/GazeTest", "Gaze_*.csv").Single());
                 string[] skills = csv[5].Split(',');
@@ -51,6 +52,10 @@ namespace Tests
                 Assert.Equal("1", run.Printed("OrderOfGazeText#1"));
                 Assert.Contains("sprite 1920x1080", run.Printed("LineCanvas"));
                 Assert.Equal("100.0%", run.Printed("StabilityText"));
+                Assert.Equal("Accuraty", run.Printed("GraphTitleText"));
+                Assert.Contains("enabled True", run.Printed("GraphLeftBtn"));
+                Assert.Equal("canvas enabled True", run.Printed("GazeCanvas"));
+                Assert.Contains("Scenes: GazeTestScene, GazeTestScene", run.Output);
                 Assert.Matches(@"TotalScore = \d+\.\d{3}", run.Output);
                 Assert.Contains("POST /eyemot/research/GazeTestGame/", run.Output);
                 Assert.NotNull(run.Printed("TitleText"));

@@ -126,7 +126,7 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                string output = run.Run(PlayerRun.AcceptLicence + "click OptionBtn\nkey T\nclick RankingBtn\nprint RankingNameText\nkey T\nclick GazeTestBtn\nwait 0.5\nkey X\nwait 0.5\nkey X\nwait 0.5\nkey Escape\nwait 0.5\nkey Escape\nwait 0.5\nprint TitleText");
+                string output = run.Run(PlayerRun.AcceptLicence + "click OptionBtn\nkey T\nclick RankingBtn\nprint RankingNameText\nkey T\nclick GazeTestBtn\nwait 0.5\nkey X\nwait 0.5\nkey X\nwait 0.5\nkey Escape\nwait 0.5\nkey Escape\nwait 0.5\nprint TitleText", paced: true);
                 Assert.NotNull(run.Printed("RankingNameText"));
                 Assert.Matches("X_Push(.|\n)*Yes!(.|\n)*X_Push(.|\n)*No!", output);
                 Assert.Contains("Scenes: GazeTestScene, TitleScene", output);
