@@ -1,4 +1,6 @@
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Tests
@@ -126,9 +128,9 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
-                string output = run.Run(PlayerRun.AcceptLicence + "click OptionBtn\nkey T\nclick RankingBtn\nprint RankingNameText\nkey T\nclick GazeTestBtn\nwait 0.5\nkey X\nwait 0.5\nkey X\nwait 0.5\nkey Escape\nwait 0.5\nkey Escape\nwait 0.5\nprint TitleText", paced: true);
+                string output = run.Run(PlayerRun.AcceptLicence + "click OptionBtn\nkey T\nclick RankingBtn\nprint RankingNameText\nkey T\nclick GazeTestBtn\nwait 2\nkey X\nwait 1\nkey X\nwait 1\nkey Escape\nwait 0.5\nkey Escape\nwait 0.5\nprint TitleText", paced: true);
                 Assert.NotNull(run.Printed("RankingNameText"));
-                Assert.Matches("X_Push(.|\n)*Yes!(.|\n)*X_Push(.|\n)*No!", output);
+                Assert.True(Regex.IsMatch(output, "X_Push(.|\n)*Yes!(.|\n)*X_Push(.|\n)*No!"), output);
                 Assert.Contains("Scenes: GazeTestScene, TitleScene", output);
                 Assert.Null(run.Printed("TitleText"));
             }
