@@ -29,11 +29,7 @@ static partial class Scenes
         Audio("RunAwaySEObject", sounds.transform);
         Audio("DigSEObject", sounds.transform);
         Audio("CorrectSEObject", null);
-        AudioSource bgm = Audio("BGMObject", null);
-        bgm.loop = true;
-        bgm.Play();
-        BGMController bgmController = Add<BGMController>(bgm.gameObject);
-        Wire(bgmController, "resultBGM", Clip("ResultBGM"));
+        BGMController bgmController = Bgm();
 
         GameObject script = Obj("ScriptObject");
         Calculation calculation = Add<Calculation>(script);
@@ -133,10 +129,7 @@ static partial class Scenes
         error.enabled = false;
 
         // 開始前の注意、同意書、カウントダウン
-        Canvas caution = Canvas("CautionCanvas", 10);
-        Image("CautionPanel", caution.transform, 0, 0, Screen.width, Screen.height);
-        Tmp("CautionText", caution.transform, 0, 0, "Xキーで視線入力を開始してください", 1200, 200);
-        EyeButton(caution.transform);
+        Canvas caution = CautionCanvas();
         Canvas consent = Canvas("ConsentFormCanvas", 20);
         consent.enabled = false;
         Image("ConsentPanel", consent.transform, 0, 0, Screen.width, Screen.height);
@@ -147,8 +140,7 @@ static partial class Scenes
         Button("NonAgreeBtn", consent.transform, 200, -300, gameStart, "ClickedNonAgreeBtn", "同意しない");
         Canvas start = Canvas("StartCanvas", 5);
         Text startText = Text("StartText", start.transform, 0, 0, "", 400, 300);
-        CountDownSE countDown = Add<CountDownSE>(Audio("CountDownSE", null).gameObject);
-        Wire(countDown, "countUpSE", Clip("CountUp", 0.5f), "countEndSE", Clip("CountEnd", 0.5f));
+        CountDownSE countDown = CountDown();
 
         // 的と追視の生き物
         GameObject createObject = Obj("CreateTarget");
@@ -202,7 +194,7 @@ static partial class Scenes
 
         Wire(calculation, "MainCanvas", (RectTransform)result.transform, "GazeTraceCanvas", trace, "MainCamera", main,
             "EmptyObject", Line("GazeLine"), "RegressionLineObject", Line("RegressionLine"), "paramImage", paramImage,
-            "chartImage", chartImage, "shortCut_txt", shortCut, "BGMObject", bgm.gameObject,
+            "chartImage", chartImage, "shortCut_txt", shortCut, "BGMObject", bgmController.gameObject,
             "startPosObject", Dot("StartPos"), "goalPosObject", Dot("GoalPos"), "CreateObject", createObject,
             "GazeCentroidObject", Host.Prefab(Image("GazeCentroid", null, 0, 0, 20, 20).gameObject),
             "GazeCentroidDirectionObject", Line("GazeCentroidDirection"),
@@ -288,5 +280,33 @@ static partial class Scenes
         GameObject g = Host.Prefab(Obj(name));
         g.AddComponent<LineRenderer>();
         return g;
+    }
+
+    /// <summary>The music of a scene, with the result music it changes to.</summary>
+    static BGMController Bgm()
+    {
+        AudioSource bgm = Audio("BGMObject", null);
+        bgm.loop = true;
+        bgm.Play();
+        BGMController bgmController = Add<BGMController>(bgm.gameObject);
+        Wire(bgmController, "resultBGM", Clip("ResultBGM"));
+        return bgmController;
+    }
+
+    /// <summary>The notice shown before a test, with the eye button; X hides it.</summary>
+    static Canvas CautionCanvas()
+    {
+        Canvas caution = Canvas("CautionCanvas", 10);
+        Image("CautionPanel", caution.transform, 0, 0, Screen.width, Screen.height);
+        Tmp("CautionText", caution.transform, 0, 0, "Xキーで視線入力を開始してください", 1200, 200);
+        EyeButton(caution.transform);
+        return caution;
+    }
+
+    static CountDownSE CountDown()
+    {
+        CountDownSE countDown = Add<CountDownSE>(Audio("CountDownSE", null).gameObject);
+        Wire(countDown, "countUpSE", Clip("CountUp", 0.5f), "countEndSE", Clip("CountEnd", 0.5f));
+        return countDown;
     }
 }

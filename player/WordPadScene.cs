@@ -48,11 +48,7 @@ static partial class Scenes
         Audio("SelectSEObject", sounds.transform);
         AudioSource voice = Audio("VoiceSEObject", sounds.transform);
         Wire(Add<VoiceSESet>(voice.gameObject), "this_AudioSource", voice, "voice_List", Kana.Select(k => Clip("Voice_" + k, 0.5f)).ToList());
-        AudioSource bgm = Audio("BGMObject", null);
-        bgm.loop = true;
-        bgm.Play();
-        BGMController bgmController = Add<BGMController>(bgm.gameObject);
-        Wire(bgmController, "resultBGM", Clip("ResultBGM"));
+        BGMController bgmController = Bgm();
 
         Canvas canvas = Canvas("WordPadCanvas", 0);
         Transform c = canvas.transform;
@@ -77,15 +73,11 @@ static partial class Scenes
         error.enabled = false;
 
         // カウントダウンと開始前の注意
-        Canvas caution = Canvas("CautionCanvas", 10);
-        Image("CautionPanel", caution.transform, 0, 0, Screen.width, Screen.height);
-        Tmp("CautionText", caution.transform, 0, 0, "Xキーで視線入力を開始してください", 1200, 200);
-        EyeButton(caution.transform);
+        Canvas caution = CautionCanvas();
         GameObject startParent = Ui("StartTextParent", c, 0, 0, 400, 300);
         Text startText = Text("StartText", startParent.transform, 0, 0, "", 400, 300);
         startParent.SetActive(false);
-        CountDownSE countSE = Add<CountDownSE>(Audio("CountDownSE", null).gameObject);
-        Wire(countSE, "countUpSE", Clip("CountUp", 0.5f), "countEndSE", Clip("CountEnd", 0.5f));
+        CountDownSE countSE = CountDown();
 
         Manager manager = Add<Manager>(Obj("Manager"));
         manager.Text = input.gameObject;
