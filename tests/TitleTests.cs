@@ -130,7 +130,10 @@ namespace Tests
             {
                 string output = run.Run(PlayerRun.AcceptLicence + "click OptionBtn\nkey T\nclick RankingBtn\nprint RankingNameText\nkey T\nclick GazeTestBtn\nwait 2\nkey X\nwait 1\nkey X\nwait 1\nkey Escape\nwait 0.5\nkey Escape\nwait 0.5\nprint TitleText", paced: true);
                 Assert.NotNull(run.Printed("RankingNameText"));
-                Assert.True(Regex.IsMatch(output, "X_Push(.|\n)*Yes!(.|\n)*X_Push(.|\n)*No!"), output);
+                // The helper answers on its own thread: "Yes!" (mouse on), then "No!" (mouse off).
+                string afterScene = output.Substring(output.IndexOf("Scenes: TitleScene, GazeTestScene"));
+                Assert.Equal(2, Regex.Matches(afterScene, "X_Push").Count);
+                Assert.Matches("Yes!(.|\n)*No!", afterScene);
                 Assert.Contains("Scenes: GazeTestScene, TitleScene", output);
                 Assert.Null(run.Printed("TitleText"));
             }
