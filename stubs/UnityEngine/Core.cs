@@ -9,11 +9,7 @@ using System.Reflection;
 namespace UnityEngine
 {
     [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string h) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float a, float b) { } }
     [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 
     public class Object
     {
@@ -48,11 +44,6 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Host.Clone(original, parent, null, null, worldPositionStays); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Host.Clone(original, null, position, rotation, true); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Host.Clone(original, parent, position, rotation, true); }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return Host.AllObjects().SelectMany(g => g.components).OfType<T>().FirstOrDefault();
-        }
     }
 
     public class GameObject : Object
@@ -69,7 +60,7 @@ namespace UnityEngine
         public GameObject(string name, params Type[] types)
         {
             this.name = name;
-            if (this is GameObject) AddComponent(typeof(Transform));
+            AddComponent(typeof(Transform));
             Host.Register(this);
             foreach (Type t in types) AddComponent(t);
         }
@@ -124,7 +115,6 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(c => !((Component)(object)c).destroyed); }
-        public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive)
         {
@@ -135,12 +125,6 @@ namespace UnityEngine
                 if (c != null) return c;
             }
             return default(T);
-        }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return transform.SelfAndDescendants().Where(g => includeInactive || g.activeInHierarchy)
-                .SelectMany(g => g.components.OfType<T>()).ToArray();
         }
         public T GetComponentInParent<T>()
         {
@@ -187,7 +171,6 @@ namespace UnityEngine
         {
             return Host.AllObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
     }
 
     public class Component : Object
@@ -202,11 +185,8 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public Component GetComponent(Type t) { return go.GetComponent(t); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
         public bool CompareTag(string t) { return go.tag == t; }
         public void SendMessage(string methodName) { go.SendMessage(methodName); }
@@ -222,7 +202,6 @@ namespace UnityEngine
             set { if (enabledValue != value) { enabledValue = value; OnEnabledChanged(); } }
         }
         internal virtual void OnEnabledChanged() { }
-        public bool isActiveAndEnabled { get { return enabled && go.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -342,16 +321,12 @@ namespace UnityEngine
             Vector3 s = lossyScale;
             return new Vector3(Div(d.x, s.x), Div(d.y, s.y), Div(d.z, s.z));
         }
-        public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
-        public void Translate(Vector3 v) { position = position + v; }
     }
 
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100, 100);
         public Vector2 pivot = new Vector2(0.5f, 0.5f);
-        public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-        public Rect rect { get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); } }
     }
 
     public class YieldInstruction { }

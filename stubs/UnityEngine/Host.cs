@@ -254,7 +254,6 @@ namespace UnityEngine
                     c.destroyed = true;
                 }
                 d.destroyed = true;
-                StopCoroutines(null, c => false);
                 coroutines.RemoveAll(c => c.owner != null && c.owner.gameObject == d);
             }
             if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
@@ -342,10 +341,8 @@ namespace UnityEngine
         internal static float frameTime;
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float fixedDeltaTime { get { return 0.02f; } }
         public static float timeScale = 1f;
         public static int frameCount { get; internal set; }
-        public static float realtimeSinceStartup { get { return time; } }
     }
 
     public enum KeyCode
@@ -386,7 +383,6 @@ namespace UnityEngine
         }
         public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
         public static void Quit() { Host.Quit(); }
-        public static bool isPlaying { get { return true; } }
     }
 
     public static class Debug
@@ -395,8 +391,6 @@ namespace UnityEngine
         {
             Console.WriteLine(message == null ? "Null" : message.ToString());
         }
-        public static void LogWarning(object message) { Log(message); }
-        public static void LogError(object message) { Log(message); }
         public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
     }
 

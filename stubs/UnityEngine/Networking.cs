@@ -9,13 +9,11 @@ using System.Threading;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest : IDisposable
+    public class UnityWebRequest
     {
         readonly string url;
         readonly WWWForm form;
         public string error { get; private set; }
-        public long responseCode { get; private set; }
-        public string responseText { get; private set; }
 
         UnityWebRequest(string url, WWWForm form) { this.url = url; this.form = form; }
 
@@ -44,8 +42,7 @@ namespace UnityEngine.Networking
                     {
                         client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
                         client.Encoding = Encoding.UTF8;
-                        responseText = client.UploadString(Target(url), "POST", body.ToString());
-                        responseCode = 200;
+                        client.UploadString(Target(url), "POST", body.ToString());
                     }
                 }
                 catch (Exception e) { error = e.Message; }
@@ -53,8 +50,5 @@ namespace UnityEngine.Networking
             }) { IsBackground = true }.Start();
             return op;
         }
-        public AsyncOperation SendWebRequest() { return Send(); }
-
-        public void Dispose() { }
     }
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
     {
         public float fieldOfView = 60f;
         public float depth;
-        public float nearClipPlane = 0.3f;
         public RenderTexture targetTexture;
 
         public static Camera main
@@ -65,7 +64,6 @@ namespace UnityEngine
         public static RenderTexture active;
         public int antiAliasing;
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format) { this.width = width; this.height = height; }
-        public void Release() { }
     }
 
     /// <summary>Keeps real pixels, bottom row first as in Unity.</summary>
@@ -146,10 +144,9 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
-            return new Sprite { texture = texture, rect = rect };
+            return new Sprite { texture = texture };
         }
     }
 
@@ -180,14 +177,12 @@ namespace UnityEngine
     }
 
     public class MeshRenderer : Renderer { }
-    public class SpriteRenderer : Renderer { public Sprite sprite; public Color color = Color.white; }
 
     public class LineRenderer : Renderer
     {
         public Vector3[] positions = new Vector3[0];
         public float startWidth = 1f, endWidth = 1f;
         public Color startColor = Color.white, endColor = Color.white;
-        public bool useWorldSpace = true;
         public int positionCount
         {
             get { return positions.Length; }
@@ -195,8 +190,6 @@ namespace UnityEngine
         }
         /// <summary>Writes only as many points as the line already has.</summary>
         public void SetPositions(Vector3[] ps) { Array.Copy(ps, positions, Math.Min(ps.Length, positions.Length)); }
-        public Vector3 GetPosition(int i) { return positions[i]; }
-        public void SetPosition(int i, Vector3 p) { positions[i] = p; }
     }
 
     public class Mesh : Object
@@ -207,7 +200,7 @@ namespace UnityEngine
         public void RecalculateBounds() { }
     }
 
-    public class MeshFilter : Component { public Mesh sharedMesh; public Mesh mesh { get { return sharedMesh; } set { sharedMesh = value; } } }
+    public class MeshFilter : Component { public Mesh sharedMesh; }
 
     public class Collider : Component { public bool enabled = true; }
     public class BoxCollider : Collider { }
@@ -283,7 +276,6 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip c, float volumeScale) { }
         public void Stop() { endsAt = -1f; }
         public void Pause() { paused = true; }
-        public void UnPause() { paused = false; }
     }
 
     /// <summary>Plays no particles; stops by itself after its duration.</summary>

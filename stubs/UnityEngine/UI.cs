@@ -50,8 +50,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> calls = new List<UnityAction>();
         public void AddListener(UnityAction a) { calls.Add(a); }
-        public void RemoveListener(UnityAction a) { calls.Remove(a); }
-        public void RemoveAllListeners() { calls.Clear(); }
         public void Invoke()
         {
             InvokePersistent(null);
@@ -63,8 +61,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> a) { calls.Add(a); }
-        public void RemoveListener(UnityAction<T0> a) { calls.Remove(a); }
-        public void RemoveAllListeners() { calls.Clear(); }
         public void Invoke(T0 arg)
         {
             InvokePersistent(arg);
@@ -88,7 +84,6 @@ namespace UnityEngine.EventSystems
     public interface IEventSystemHandler { }
     public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
     public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
 }
 
 namespace UnityEngine.UI
@@ -100,17 +95,13 @@ namespace UnityEngine.UI
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
 
-    public class MaskableGraphic : Graphic { }
-
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite;
         public float fillAmount = 1f;
     }
 
-    public class RawImage : MaskableGraphic { public Texture texture; }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         public string text = "";
         public int fontSize = 14;
@@ -151,7 +142,6 @@ namespace UnityEngine.UI
         public float maxValue { get { return maxValueField; } set { maxValueField = value; Set(valueField); } }
         /// <summary>Clamped to min..max; the event is raised only on a change.</summary>
         public float value { get { return valueField; } set { Set(value); } }
-        public void SetValueWithoutNotify(float v) { valueField = Clamp(v); }
 
         float Clamp(float v)
         {
@@ -206,7 +196,7 @@ namespace UnityEngine.UI
 
 namespace TMPro
 {
-    public class TMP_Text : MaskableGraphic
+    public class TMP_Text : Graphic
     {
         public string text = "";
         public float fontSize = 36f;
