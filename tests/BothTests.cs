@@ -13,7 +13,8 @@ namespace Tests
 
         static string Dwell(char kana)
         {
-            return "point WordPanel(Clone)#" + (Kana.IndexOf(kana) + 1) + "\nwait 1.3\nmouse 5 5\nwait 0.1";
+            // From off the board, so that the panel is entered even when the pointer was left on it.
+            return "mouse 5 5\npoint WordPanel(Clone)#" + (Kana.IndexOf(kana) + 1) + "\nwait 1.3\nmouse 5 5\nwait 0.1";
         }
 
         static string Targets(string name, int count)
@@ -48,6 +49,7 @@ namespace Tests
                 Assert.Equal("3", run.Ask("LoopCountText"));
                 Assert.StartsWith("color RGBA(1.000, 1.000, 1.000, 1.000)", run.Ask("9LBtn"));
                 Assert.StartsWith("color RGBA(1.000, 1.000, 1.000, 1.000)", run.Ask("FollowTarget7Btn"));
+                Assert.True(run.WaitFor("  Cheating = False"));
                 string output = run.Finish();
 
                 Assert.Contains("POST /research/GazeTestGame/PreExperimentData/", output);
@@ -92,9 +94,8 @@ namespace Tests
                 run.Send("wait 180");
                 Assert.Equal(answer.Substring(2, 1), run.Ask("ResultWordText(Clone)#3"));
                 Assert.Null(run.Ask("ResultWordText(Clone)#4"));
-                run.Send("wait 2");
-                string output = run.Finish();
-                Assert.Contains("  Cheating = True", output);
+                Assert.True(run.WaitFor("  Cheating = True"));
+                run.Finish();
                 Assert.False(File.Exists(run.PathOf("実験データ.csv")));
             }
         }

@@ -119,6 +119,13 @@ namespace Tests
             throw new TimeoutException("no answer to print " + name);
         }
 
+        /// <summary>Waits, the game running on, until something prints the text.</summary>
+        public bool WaitFor(string text)
+        {
+            for (int i = 0; i < 1200 && !Output.Contains(text); i++) Thread.Sleep(50);
+            return Output.Contains(text);
+        }
+
         /// <summary>Ends the input and waits for the game to quit.</summary>
         public string Finish()
         {

@@ -14,7 +14,8 @@ namespace Tests
         /// <summary>Dwells on the board's panel of a kana (panels stand in あいうえお order).</summary>
         static string Dwell(char kana)
         {
-            return "point WordPanel(Clone)#" + (Kana.IndexOf(kana) + 1) + "\nwait 1.3\nmouse 5 5\nwait 0.1";
+            // From off the board, so that the panel is entered even when the pointer was left on it.
+            return "mouse 5 5\npoint WordPanel(Clone)#" + (Kana.IndexOf(kana) + 1) + "\nwait 1.3\nmouse 5 5\nwait 0.1";
         }
 
         static float Number(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
