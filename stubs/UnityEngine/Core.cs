@@ -107,7 +107,6 @@ namespace UnityEngine
                 ((Transform)c).AdoptFrom(old);
             }
             else components.Add(c);
-            c.OnAdded();
             if (awoken && activeInHierarchy) Host.AwakeComponent(c);
             return c;
         }
@@ -180,7 +179,6 @@ namespace UnityEngine
         public Transform transform { get { return go.transform; } }
         public string tag { get { return go.tag; } set { go.tag = value; } }
         public override string name { get { return go.name; } set { go.name = value; } }
-        internal virtual void OnAdded() { }
         internal virtual void OnAwake() { }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
