@@ -9,13 +9,6 @@ namespace Tests
     public class BothTests
     {
         const string Details = PlayerRun.AcceptLicence + "type InputPlayerName hanako\ntype InputPlayerAge 30\n";
-        const string Kana = "あいうえおかきくけこさしすせそたちつてとなにぬねのはひふへほまみむめもやゆよらりるれろわをん";
-
-        static string Dwell(char kana)
-        {
-            // From off the board, so that the panel is entered even when the pointer was left on it.
-            return "mouse 5 5\npoint WordPanel(Clone)#" + (Kana.IndexOf(kana) + 1) + "\nwait 1.3\nmouse 5 5\nwait 0.1";
-        }
 
         static string Targets(string name, int count)
         {
@@ -39,7 +32,7 @@ namespace Tests
                 Assert.Equal(10, answer.Length);
                 run.Send("key R\nwait 0.2");
                 Assert.Equal("<mspace=1em>" + answer, run.Ask("AnswerText"));
-                foreach (char k in answer) run.Send(Dwell(k));
+                foreach (char k in answer) run.Send(WordPadTests.Dwell(k));
                 run.Send("wait 2");
                 string[] result = run.Ask("TestResultText").Split(new[] { "\\n\\n" }, System.StringSplitOptions.RemoveEmptyEntries);
                 Assert.Equal(2, result.Length);
@@ -90,7 +83,7 @@ namespace Tests
                 run.Send(Details + "click ExperimentBtn\nwait 0.2\nclick AgreeBtn\nkey X\nwait 6\nkey X\nwait 3\n" + Targets("BigTarget(Clone)", 6) +
                     "wait 6\nkey X\nwait 6\n" + Targets("Target(Clone)", 15) + "wait 7\nkey X\nwait 6");
                 string answer = run.Ask("AnswerText").Replace("<mspace=1em>", "");
-                foreach (char k in answer.Take(3)) run.Send(Dwell(k));
+                foreach (char k in answer.Take(3)) run.Send(WordPadTests.Dwell(k));
                 run.Send("wait 180");
                 Assert.Equal(answer.Substring(2, 1), run.Ask("ResultWordText(Clone)#3"));
                 Assert.Null(run.Ask("ResultWordText(Clone)#4"));

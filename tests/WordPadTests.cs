@@ -9,10 +9,10 @@ namespace Tests
     /// <summary>Word input (文字入力): kana entered by dwell or click, logged and timed.</summary>
     public class WordPadTests
     {
-        static readonly string Kana = "あいうえおかきくけこさしすせそたちつてとなにぬねのはひふへほまみむめもやゆよらりるれろわをん";
+        internal static readonly string Kana = "あいうえおかきくけこさしすせそたちつてとなにぬねのはひふへほまみむめもやゆよらりるれろわをん";
 
         /// <summary>Dwells on the board's panel of a kana (panels stand in あいうえお order).</summary>
-        static string Dwell(char kana)
+        internal static string Dwell(char kana)
         {
             // From off the board, so that the panel is entered even when the pointer was left on it.
             return "mouse 5 5\npoint WordPanel(Clone)#" + (Kana.IndexOf(kana) + 1) + "\nwait 1.3\nmouse 5 5\nwait 0.1";
