@@ -62,6 +62,9 @@ static partial class Scenes
         Button right = Button("GraphRightBtn", chartImage.transform, 400, 230, graphBtn, "ClickedRightBtn", "→", 80);
         Image lineImage = Image("RegressionLineToggleImage", chartImage.transform, 0, -230, 60, 60);
         Button("LineToggleBtn", chartImage.transform, 100, -230, graphBtn, "ClickedLineToggle", "Line", 80);
+        Button("LinearityBtn", chartImage.transform, -420, -230, graphBtn, "ClickedLinearityBtn", "Linearity", 140);
+        Button("StabilityBtn", chartImage.transform, -270, -230, graphBtn, "ClickedStabilityBtn", "Stability", 140);
+        Button("AccuratyBtn", chartImage.transform, -120, -230, graphBtn, "ClickedAccuratyBtn", "Accuraty", 140);
         Wire(graphBtn, "selectSEObject", selectSE, "btnImage", new[] { left.GetComponent<Image>(), right.GetComponent<Image>() },
             "button", new[] { left, right }, "graphTitle_txt", graphTitle, "lineImage", lineImage);
         MenuBtn menuBtn = Add<MenuBtn>(Obj("MenuBtn"));
@@ -108,6 +111,8 @@ static partial class Scenes
         Canvas radarFollowing = Canvas("RadarChartCanvas_Following", 2);
         radarFollowing.enabled = false;
         Image[] chartImages = { Image("LinearityBar", radarFollowing.transform, -100, -200, 100, 0), Image("AccuracyBar", radarFollowing.transform, 100, -200, 100, 0) };
+        Button("LinearityBtn_GazeFollow", radarFollowing.transform, -100, -400, graphBtn, "ClickedLinearityBtn_GazeFollow", "Linearity", 140);
+        Button("AccuracyBtn_GazeFollow", radarFollowing.transform, 100, -400, graphBtn, "ClickedAccuracyBtn_GazeFollow", "Accuracy", 140);
         Canvas paramFollowing = Canvas("ParamCanvas_Following", 2);
         paramFollowing.enabled = false;
         AssignParamState_GazeFollow assignFollow = Add<AssignParamState_GazeFollow>(Obj("AssignParamState_GazeFollow"));

@@ -188,6 +188,7 @@ static class Program
         Toggle toggle = g.GetComponent<Toggle>();
         Image image = g.GetComponent<Image>();
         Button button = g.GetComponent<Button>();
+        AudioSource audio = g.GetComponent<AudioSource>();
         if (tmp != null) return tmp.text.Replace("\n", "\\n");
         if (text != null) return text.text.Replace("\n", "\\n");
         if (tmpField != null) return tmpField.text;
@@ -198,6 +199,7 @@ static class Program
         if (chart != null) return string.Join(", ", chart.Parameters.Select(v => v.ToString("F3")));
         if (image != null) return "color " + image.color + (button != null ? " enabled " + button.enabled : "")
             + (image.sprite != null ? " sprite " + image.sprite.texture.width + "x" + image.sprite.texture.height : "");
+        if (audio != null) return "playing " + audio.isPlaying;
         if (g.GetComponent<Canvas>() != null) return "canvas enabled " + g.GetComponent<Canvas>().enabled;
         return "active " + g.activeInHierarchy;
     }

@@ -45,7 +45,7 @@ static partial class Scenes
         Camera("Main Camera", 0, 1, -10, "MainCamera");
         EventSystem();
         GameObject sounds = Obj("SoundObjects");
-        Audio("SelectSEObject", sounds.transform);
+        AudioSource selectSE = Audio("SelectSEObject", sounds.transform);
         AudioSource voice = Audio("VoiceSEObject", sounds.transform);
         Wire(Add<VoiceSESet>(voice.gameObject), "this_AudioSource", voice, "voice_List", Kana.Select(k => Clip("Voice_" + k, 0.5f)).ToList());
         BGMController bgmController = Bgm();
@@ -67,8 +67,10 @@ static partial class Scenes
         GameObject resultWord = Host.Prefab(Tmp("ResultWordText", null, 0, 0, "", 50, 30).gameObject);
         GameObject resultTime = Host.Prefab(Tmp("ResultTimeText", null, 0, 0, "", 50, 30).gameObject);
         TMP_Text clearTime = Tmp("ClearTimeText", result.transform, 0, 400, "", 600);
+        BackToTitle(result.transform, 750, -450, selectSE);
         Canvas testResult = Canvas("TestResultCanvas", 6);
         testResult.enabled = false;
+        BackToTitle(testResult.transform, 750, -350, selectSE);
         Canvas error = Canvas("ErrorCanvas", 7);
         error.enabled = false;
 
@@ -92,6 +94,15 @@ static partial class Scenes
         Wire(Add<CountDownScript>(Obj("CountDownScript")), "parentStartText", startParent, "startText", startText,
             "cautionCanvas", caution.gameObject, "manager", manager, "countSE", countSE);
         return canvas;
+    }
+
+    /// <summary>The button back to the title on a result canvas.</summary>
+    static void BackToTitle(Transform parent, float x, float y, AudioSource selectSE)
+    {
+        Button b = Button("BackToTitleBtn", parent, x, y, null, null, "タイトル");
+        BackToTitleBtn back = Add<BackToTitleBtn>(b.gameObject);
+        b.onClick.AddPersistentListener(back, "Clicked");
+        Wire(back, "selectSE", selectSE);
     }
 
     /// <summary>A kana panel of the board: the panel's text is set from thisWord at Start.</summary>

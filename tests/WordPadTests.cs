@@ -29,9 +29,11 @@ namespace Tests
                     "click WordInputBtn\nwait 0.5\nkey X\nwait 6\nprint AnswerText\n" + Dwell('あ') + "\nprint InputText\n" + Dwell('い') + "\n" + Dwell('ぬ') +
                     "\nprint AnswerText\n" + Dwell('ね') + "\nclick WordPanel(Clone)#" + (Kana.IndexOf('こ') + 1) + "\nwait 0.5\n" +
                     "print ClearTimeText\nprint ResultTimeText(Clone)#1\nprint ResultTimeText(Clone)#2\nprint ResultTimeText(Clone)#3\nprint ResultWordText(Clone)#4\n" +
-                    "key R\nwait 0.2\nprint AnswerText\nkey T\nwait 0.2\nprint TitleText\nquit");
+                    "click BackToTitleBtn\nwait 0.2\nprint TitleText\nclick WordInputBtn\nwait 0.5\nkey X\nwait 6\n" + Dwell('い') +
+                    "\nprint InputText\nkey R\nwait 0.2\nprint InputText\nprint AnswerText\nquit");
                 Assert.Contains("AnswerText: <mspace=1em>いぬ", run.Output);
-                Assert.Contains("InputText: <mspace=1em>\n", run.Output.Replace("\r", ""));
+                // Empty after the wrong あ; R restarts a game that had い entered.
+                Assert.Equal(new[] { "<mspace=1em>", "<mspace=1em>い", "<mspace=1em>" }, run.Lines().Where(l => l.StartsWith("InputText: ")).Select(l => l.Substring(11)));
                 Assert.Contains("AnswerText: <mspace=1em>ねこ", run.Output);
 
                 string[] csv = File.ReadAllLines(run.Files("YOUR_RECORD/WordPad", "Word_*.csv").Single());
