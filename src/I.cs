@@ -95,8 +95,8 @@ public class I : MonoBehaviour ,IPointerEnterHandler, IPointerExitHandler
         if (inputed_word == true)
         {
             // Logs once per selection the seconds the pointer stayed after the letter was taken.
-            // out_time is never reset, so each entry is a running total.
             Manager.Out_Time.Add(out_time);
+            out_time = 0;
             inputed_word = false;
         }
     }

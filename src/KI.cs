@@ -110,6 +110,7 @@ public class KI : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
         {
             //ワードごとの時間にリストに追加
             Manager.Out_Time.Add(out_time);
+            out_time = 0;
             inputed_word = false; //文字が入力されてない
         }
 

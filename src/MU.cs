@@ -107,6 +107,7 @@ public class MU : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
         if (inputed_word == true)
         {
             Manager.Out_Time.Add(out_time);
+            out_time = 0;
             inputed_word = false;
         }
     }

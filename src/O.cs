@@ -110,6 +110,7 @@ public class O : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
         if(inputed_word == true)
         {
             Manager.Out_Time.Add(out_time);
+            out_time = 0;
             inputed_word = false;
         }
     }

@@ -85,6 +85,7 @@ public class WA : MonoBehaviour, IPointerEnterHandler,IPointerExitHandler
          time_count = false;
          if(inputed_word){
              Manager.Out_Time.Add(out_time);
+             out_time = 0;
              inputed_word = false;
          }
     }
