@@ -301,7 +301,7 @@ public class Manager : MonoBehaviour {
             MakeInputWordFrame(input_text, answer_text.text);
         }
         // The input frames stay hidden until the countdown finishes.
-        InputWordFrameHideManager(false);
+        InputWordFrameHideManager(gameStart);
         Debug.Log("Here");
     }
 
@@ -423,9 +423,9 @@ public class Manager : MonoBehaviour {
     /// </summary>
     public void Write_Log()
     {
-        // This is the percentage of expected letters over all inputs made. For example, 3 rounds ×
-        // 5 letters with 20 inputs gives 15 / 20 × 100 = 75.
-        float output_flo = ((StaticVariableField_For_GazeTest.WORD_LOOPCOUNT * StaticVariableField_For_GazeTest.MAXWORDNUM) / (count_list * 1.0f)) * 100;
+        // This is the percentage of correct letters over all inputs made. For example, 15 correct
+        // letters with 20 inputs gives 15 / 20 × 100 = 75.
+        float output_flo = (correct_num / (count_list * 1.0f)) * 100;
         int average = Out_Time.Count;
         int num_log = 0;
         bool flag = false;
@@ -589,7 +589,7 @@ public class Manager : MonoBehaviour {
             // answer_time has an entry for each one.
             if (bothMode_bool && finish_bool)
             {
-                loopWordNum = (float)correct_num;
+                loopWordNum = Mathf.Min(loopWordNum, Mathf.Max(0, correct_num - nowAnswerWordPos_int));
             }
 
             for (int j = 0; j < loopWordNum; j++)
@@ -743,9 +743,9 @@ public class Manager : MonoBehaviour {
         string objectNum_Following = StaticVariableField_For_GazeTest.TOTALOBJECTNUM_FOLLOWING.ToString();
 
         string inputTime = time.ToString("N3");
-        // The ratio is WORD_LOOPCOUNT × correct letters over all inputs, × 100. For example, 3 × 5
+        // The ratio is the correct letters of all rounds over all inputs, × 100. For example, 15
         // / 20 gives 75.000.
-        string correctAnswerRate = ((StaticVariableField_For_GazeTest.WORD_LOOPCOUNT * correct_num) / (count_list * 1.0f) * 100).ToString("N3");
+        string correctAnswerRate = (correct_num / (count_list * 1.0f) * 100).ToString("N3");
         // Yielding the nested coroutine waits for it to finish, so totalDistance is filled before
         // it is read.
         yield return GetTotalDistance();
@@ -805,16 +805,17 @@ public class Manager : MonoBehaviour {
         // POST通信（データのアップロード）
         UnityWebRequest request = UnityWebRequest.Post(url, data);
 
+        //送信
+        yield return request.Send();
+
         // エラーチェック
         if (request.error != null)
         {
             Debug.Log("error : " + request.error);
         }
 
-        //送信
-        yield return request.Send();
-
         Debug.Log("Sended.");
+        request.Dispose();
 
         // The gaze pointer is found by its instantiated name, so an object named
         // "GazeMouse(Clone)" must exist at this point.
@@ -831,6 +832,8 @@ public class Manager : MonoBehaviour {
         // A row is added only while the missing-eyes count is below the cheat threshold.
         if (StaticVariableField_For_GazeTest.NotDetectingEyes_int < StaticVariableField_For_GazeTest.CHEAT_int)
         {
+            // The distance is taken before the file is opened, so no frame passes with it open.
+            yield return GetTotalDistance();
             string dataPath = Application.dataPath + "/";                      //StartExeづらし対策
             string fileName = "実験データ.csv";
 
@@ -955,8 +958,7 @@ public class Manager : MonoBehaviour {
             //単語入力用データ
             string inputTime = time.ToString("N3");
             // This uses the same ratio as the post, so the local row and the server record agree.
-            string correctAnswerRate = ((StaticVariableField_For_GazeTest.WORD_LOOPCOUNT * correct_num) / (count_list * 1.0f) * 100).ToString("N3");
-            yield return GetTotalDistance();
+            string correctAnswerRate = (correct_num / (count_list * 1.0f) * 100).ToString("N3");
             string totalDistanceOfEyes = ((int)totalDistance).ToString("D");
             string disa = StaticVariableField_For_GazeTest.DisabilitiesEnabled.ToString();
 

@@ -40,7 +40,8 @@ public class TextInputDataManager : MonoBehaviour
             if (Directory.Exists(DirectoryPath))
                 foreach (var file in new DirectoryInfo(DirectoryPath).EnumerateFiles("*", SearchOption.AllDirectories))
                     if (file.Extension == ".txt")
-                        TextInputData_List.Add(file.Name);
+                        // The path below the folder, so that a list in a subfolder opens from there.
+                        TextInputData_List.Add(file.FullName.Substring(new DirectoryInfo(DirectoryPath).FullName.Length));
         }
 
         //ドロップダウンに値を格納
@@ -65,6 +66,9 @@ public class TextInputDataManager : MonoBehaviour
             TextInputData_Dropdown.value = TextInputData_List.IndexOf(setStr);
         else
             TextInputData_Dropdown.value = 0;
+        // Index 0 is the value the dropdown already has, which raises no event: Random is applied here.
+        if (TextInputData_Dropdown.value == 0)
+            TextInputData_Dropdown.onValueChanged.Invoke(0);
     }
 
     /// <summary>

@@ -44,7 +44,7 @@ namespace Tests
                 float[] times = csv.Skip(3).Take(3).Select(l => Number(l.Split(',')[2])).ToArray();
                 Assert.Equal(new[] { "ぬ", "ね", "こ" }, csv.Skip(3).Take(3).Select(l => l.Split(',')[1]));
                 float first = Number(csv[1].Split(',')[2]);
-                Assert.Equal("正答率,400.000%", csv.Last());
+                Assert.Equal("正答率,80.000%", csv.Last());
 
                 Assert.Equal(first.ToString("N2", CultureInfo.InvariantCulture), run.Printed("ResultTimeText(Clone)#1"));
                 Assert.Equal((times[0] - first).ToString("N2", CultureInfo.InvariantCulture), run.Printed("ResultTimeText(Clone)#2"));
@@ -61,8 +61,16 @@ namespace Tests
         {
             using (PlayerRun run = new PlayerRun())
             {
+                // A list in a subfolder is read from there; once it is gone, the next start falls back to Random.
+                File.Delete(run.PathOf("YOUR_RESOURCES/文字入力/どうぶつ.txt"));
+                run.Write("YOUR_RESOURCES/文字入力/list/いろ.txt", "あか\n");
+                run.Run(PlayerRun.AcceptLicence + "click OptionBtn\nselect TextInputDataDropdown 1\nselect LoopCountSlider 1\nclick OptionBackBtn\n" +
+                    "click WordInputBtn\nwait 0.5\nkey X\nwait 6\nprint AnswerText\nquit");
+                Assert.Equal("<mspace=1em>あか", run.Printed("AnswerText"));
+                Directory.Delete(run.PathOf("YOUR_RESOURCES/文字入力/list"), true);
+
                 run.Start();
-                run.Send(PlayerRun.AcceptLicence + "click OptionBtn\nselect LoopCountSlider 1\nclick OptionBackBtn\nclick WordInputBtn\nwait 0.5\nkey X\nwait 6");
+                run.Send("click OptionBtn\nselect LoopCountSlider 1\nclick OptionBackBtn\nclick WordInputBtn\nwait 0.5\nkey X\nwait 6");
                 string answer = run.Ask("AnswerText").Replace("<mspace=1em>", "");
                 Assert.Equal(10, answer.Length);
                 Assert.All(answer, k => Assert.Contains(k, Kana));
