@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using TMPro;
 using UnityEngine;
@@ -89,9 +90,9 @@ public class CreateScoreGraph : MonoBehaviour
         List<int> playerScore_list = new List<int>();
         for (int i = 0; i < playerScoreList.Count; i++)
         {
-            // float.Parse uses the current culture and throws on text it cannot read. The cast
-            // truncates, so "87.9" counts as 87.
-            playerScore_list.Add((int)float.Parse(playerScoreList[i]));
+            // The file holds invariant-culture numbers; float.Parse throws on text it cannot read.
+            // The cast truncates, so "87.9" counts as 87.
+            playerScore_list.Add((int)float.Parse(playerScoreList[i], CultureInfo.InvariantCulture));
         }
 
         //40から100までの点数ごとの人数を確認し、一番大きな値を調べる

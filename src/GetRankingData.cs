@@ -42,30 +42,35 @@ public class GetRankingData : MonoBehaviour
         utf8Enc = Encoding.GetEncoding("UTF-8");
         if (File.Exists(filePath + "RankingData.inf"))
         {
-            StreamReader sr = new StreamReader(filePath + "RankingData.inf", utf8Enc);
-            while (!sr.EndOfStream)
+            using (StreamReader sr = new StreamReader(filePath + "RankingData.inf", utf8Enc))
             {
-                string line = sr.ReadLine();
-                // Columns are name, then score. A line without a comma makes values[1] throw.
-                string[] values = line.Split(',');
-                
-                //CSVファイルだから1行目は除く
-                if (onceRead != true)
+                while (!sr.EndOfStream)
                 {
-                    onceRead = true;
-                }
-                else
-                {
-                    playerNameList.Add(values[0]);
-                    playerScoreList.Add(values[1]);
+                    string line = sr.ReadLine();
+                    // Columns are name, then score. A line without a comma holds no record.
+                    string[] values = line.Split(',');
+                    if (values.Length < 2)
+                    {
+                        continue;
+                    }
 
-                    loadCount++;
-                }
+                    //CSVファイルだから1行目は除く
+                    if (onceRead != true)
+                    {
+                        onceRead = true;
+                    }
+                    else
+                    {
+                        playerNameList.Add(values[0]);
+                        playerScoreList.Add(values[1]);
 
-                // This also logs the header line, which is not stored.
-                Debug.Log("reader::" + values[0] + "," + values[1]);
+                        loadCount++;
+                    }
+
+                    // This also logs the header line, which is not stored.
+                    Debug.Log("reader::" + values[0] + "," + values[1]);
+                }
             }
-            sr.Close();
         }
         else
         {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using System.Text;
 using TMPro;
@@ -58,16 +59,16 @@ public class LoadRanking : MonoBehaviour
                     playerName_txt.text += (i+1).ToString() + ". " + playerNameList[i];
                     // N2 rounds to two decimals with group separators, e.g. 1234.567 shows as
                     // 1,234.57 under an English culture.
-                    score_txt.text += "    Score : " + float.Parse(playerScoreList[i]).ToString("N2");
+                    score_txt.text += "    Score : " + float.Parse(playerScoreList[i], CultureInfo.InvariantCulture).ToString("N2");
                 }else{
                     playerName_txt.text += (i+1).ToString() + ". " + playerNameList[i];
-                    score_txt.text += "   Score : " + float.Parse(playerScoreList[i]).ToString("N2");
+                    score_txt.text += "   Score : " + float.Parse(playerScoreList[i], CultureInfo.InvariantCulture).ToString("N2");
                 }
 
                 playerName_txt.text += "\n\n";
                 score_txt.text += "\n\n";
 
-                Debug.Log((int)(float.Parse(playerScoreList[i])));
+                Debug.Log((int)(float.Parse(playerScoreList[i], CultureInfo.InvariantCulture)));
 
             }else{
                 if(i <=2 ){

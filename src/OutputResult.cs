@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Collections.Generic;
@@ -34,23 +35,29 @@ public class OutputResult : MonoBehaviour
         onceRead = false;
         if (File.Exists(path + "RankingData.inf"))
         {
-            StreamReader streamReader = new StreamReader(path + "RankingData.inf", utf8Enc);
-            while (streamReader.Peek() >= 0)
+            using (StreamReader streamReader = new StreamReader(path + "RankingData.inf", utf8Enc))
             {
-                string[] data = streamReader.ReadLine().Split(',');
-                // The first line of the file is the header and is skipped.
-                if (!onceRead)
+                while (streamReader.Peek() >= 0)
                 {
-                    onceRead = true;
-                    continue;
+                    string[] data = streamReader.ReadLine().Split(',');
+                    // The first line of the file is the header and is skipped.
+                    if (!onceRead)
+                    {
+                        onceRead = true;
+                        continue;
+                    }
+                    // A blank or short line holds no record.
+                    if (data.Length < 3)
+                    {
+                        continue;
+                    }
+                    playerName.Add(data[0]);
+                    // Scores are written and read with the invariant culture, so a decimal comma
+                    // never splits a field.
+                    playerScore.Add(float.Parse(data[1], CultureInfo.InvariantCulture));
+                    playerPlayTime.Add(data[2]);
                 }
-                playerName.Add(data[0]);
-                // float.Parse uses the current culture, as does writing the score back, so the
-                // file is read under the same number format it was written in.
-                playerScore.Add(float.Parse(data[1]));
-                playerPlayTime.Add(data[2]);
             }
-            streamReader.Close();
         }
     }
 
@@ -69,6 +76,8 @@ public class OutputResult : MonoBehaviour
         {
             playername = "No Name";
         }
+        // A comma would split the name into two fields of the file.
+        playername = playername.Replace(",", "");
 
         if (!File.Exists(path + "RankingData.inf"))
         {
@@ -81,9 +90,13 @@ public class OutputResult : MonoBehaviour
             sw.WriteLine("PlayTime");
             sw.Write(playername);
             sw.Write(",");
-            sw.Write(playerscore);
+            sw.Write(playerscore.ToString(CultureInfo.InvariantCulture));
             sw.Write(",");
             sw.WriteLine(playTime);
+            // Kept in the lists too, so that a later output in this scene rewrites this record.
+            playerName.Add(playername);
+            playerScore.Add(playerscore);
+            playerPlayTime.Add(playTime);
         }
         else
         {
@@ -144,7 +157,7 @@ public class OutputResult : MonoBehaviour
             {
                 sw.Write(playerName[i]);
                 sw.Write(",");
-                sw.Write(playerScore[i]);
+                sw.Write(playerScore[i].ToString(CultureInfo.InvariantCulture));
                 sw.Write(",");
                 sw.WriteLine(playerPlayTime[i]);
             }

@@ -113,9 +113,10 @@ namespace Tests
                 run.Run(game);
                 Assert.Equal(new[] { "a", "b", "taro" }, File.ReadAllLines(ranking).Skip(1).Select(l => l.Split(',')[0]));
 
+                // A comma in the name would split the row into one field too many.
                 run.Write("YOUR_RECORD/RankingData.inf", header);
-                run.Run(game);
-                Assert.Equal(new[] { "taro" }, File.ReadAllLines(ranking).Skip(1).Select(l => l.Split(',')[0]));
+                run.Run(game.Replace("InputPlayerName taro", "InputPlayerName ta,ro"));
+                Assert.Equal(new[] { "taro," + first[1].Split(',')[1] }, File.ReadAllLines(ranking).Skip(1).Select(l => l.Substring(0, l.LastIndexOf(','))));
             }
         }
     }
