@@ -61,7 +61,7 @@ public class CalcTest : MonoBehaviour
     private void Log()
     {
         Encoding utf8Enc = Encoding.GetEncoding("UTF-8");
-        string fileTime = DateTime.Now.ToString("yyyyMMdd_hhmmss");
+        string fileTime = DateTime.Now.ToString("yyyyMMdd_HHmmss");
         // The file name carries the time to the second, so each run normally writes a new file
         // under Application.dataPath. Append mode only matters when two runs share a name.
         StreamWriter sw = new StreamWriter(Application.dataPath + "/TestData_" + fileTime + ".csv", true, utf8Enc);
@@ -151,7 +151,7 @@ public class CalcTest : MonoBehaviour
             }
 
             //計算上分母が0になった場合の処理
-            if (r_cAns_flo != 0.0f)
+            if (gazeX_pow_flo != 0.0f && gazeY_pow_flo != 0.0f)
             {
                 // Both standard deviations and the covariance are divided by n, so n cancels in
                 // the ratio at the end.
@@ -162,7 +162,8 @@ public class CalcTest : MonoBehaviour
             }
             else
             {
-                // A zero cross-product sum stores 1/(1*1), so that trial logs a linearity of 1.
+                // A gaze that holds one x or one y stores 1/(1*1), so that trial logs a linearity
+                // of 1. Both axes varying with a zero cross-product sum give 0.
                 gazeX_sqrt_list.Add(1);
                 gazeY_sqrt_list.Add(1);
 

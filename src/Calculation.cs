@@ -381,11 +381,11 @@ public class Calculation : MonoBehaviour
                 subY += Mathf.Pow(allGazeY[i][j] - aveY[i], 2);
                 beforeCovariance += (allGazeX[i][j] - aveX[i]) * (allGazeY[i][j] - aveY[i]) * CORRECTIONVALUE_PL;
             }
-            // A covariance of exactly zero also covers the case where every sample shares one x or
-            // one y, such as a perfectly horizontal sweep. Setting both deviations to 1 and the
-            // covariance to 1×1 makes the ratio in CalcPl equal 1, so that sample counts as fully
-            // linear instead of dividing by a zero deviation.
-            if (beforeCovariance != 0)
+            // A zero deviation means every sample shares one x or one y, such as a perfectly
+            // horizontal sweep. Setting both deviations to 1 and the covariance to 1×1 makes the
+            // ratio in CalcPl equal 1, so that sample counts as fully linear instead of dividing by
+            // a zero deviation. Both axes varying with a zero covariance give 0.
+            if (subX != 0 && subY != 0)
             {
                 standardDeviationX.Add(Mathf.Sqrt((1f / allGazeX[i].Count) * subX));
                 standardDeviationY.Add(Mathf.Sqrt((1f / allGazeY[i].Count) * subY));
@@ -596,7 +596,8 @@ public class Calculation : MonoBehaviour
             // This is the least-squares line built from r. The slope is b = r·sdY/sdX and the
             // intercept is meanY − b·meanX. Example: r = 0.5, sdY = 20 and sdX = 40 give b = 0.25.
             // The line is drawn only between the smallest and largest x that was looked at.
-            gradient.Add(lList[i] * (standardDeviationY[i] / standardDeviationX[i]));
+            // A gaze that holds one x or one y has the placeholder deviations: its line is flat.
+            gradient.Add(allGazeX[i].Min() == allGazeX[i].Max() || allGazeY[i].Min() == allGazeY[i].Max() ? 0 : lList[i] * (standardDeviationY[i] / standardDeviationX[i]));
             intercept.Add(aveY[i] - (gradient[i] * aveX[i]));
             float minGazeX = allGazeX[i].Min();
             float maxGazeX = allGazeX[i].Max();
@@ -1085,6 +1086,7 @@ public class Calculation : MonoBehaviour
         }
 
         Debug.Log("Sended.");
+        www.Dispose();
     }
 
     private IEnumerator StartFadeOut()
@@ -1291,6 +1293,7 @@ public class Calculation : MonoBehaviour
         }
         catch
         {
+            Debug.Log("Log Write Error");
         }
         finally
         {
@@ -1368,9 +1371,9 @@ public class Calculation : MonoBehaviour
                 subY += Mathf.Pow(objectGazeY_list[i][j] - meanGazeY_list[i], 2);
                 sumSeisaku += (objectGazeX_list[i][j] - meanGazeX_list[i]) * (objectGazeY_list[i][j] - meanGazeY_list[i]) * CORRECTIONVALUE_PL;
             }
-            // Same zero-covariance rule as CalcStandardDeviation. Deviations of 1 and a covariance
+            // Same zero-deviation rule as CalcStandardDeviation. Deviations of 1 and a covariance
             // of 1 give a linearity of exactly 1 for this object.
-            if (sumSeisaku != 0)
+            if (subX != 0 && subY != 0)
             {
                 devianceX_list.Add(Mathf.Sqrt((1f / objectGazeX_list[i].Count) * subX));
                 devianceY_list.Add(Mathf.Sqrt((1f / objectGazeY_list[i].Count) * subY));

@@ -159,6 +159,8 @@ public class CreateGraph : MonoBehaviour
     public void MakeParamGraph(float[] Param)
     {
         sumParam = new float[] { Param[0], Param[1], Param[2], Param[3], Param[4] };
+        // Each graph grows from zero again.
+        time = 0;
         createGraph_bool = true;
         StaticVariableField_For_GazeTest.CreatedParam = true;
     }

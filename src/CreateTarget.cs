@@ -328,15 +328,14 @@ public class CreateTarget : MonoBehaviour {
 
 		//リザルト画面用ステージを作成
 		createRot_list = new List<float> ();
-		// Angle step is truncated to whole degrees, e.g. 7 traces give 51.43 then 51, so the last
-		// trace sits at 306 instead of 308.57.
+		// Angle step in degrees, e.g. 7 traces sit 51.43 apart and the last at 308.57.
 		float remainder = 360.0f / StaticVariableField_For_GazeTest.TOTALOBJECTNUM_FOLLOWING;
 		for (int i = 0; i < StaticVariableField_For_GazeTest.TOTALOBJECTNUM_FOLLOWING; i++) {
 			GameObject afterPushObject = Instantiate (gazeFollowTraceImage_obj, Vector3.zero, Quaternion.identity);
 			afterPushObject.transform.parent = GazeFollowingStageResultParentObject_obj.transform;
 			afterPushObject.transform.localPosition = new Vector3 (0f, 0f, 0f);
 			afterPushObject.transform.localScale = Vector3.one;
-			afterPushObject.transform.localEulerAngles = new Vector3 (0f, 0f, (int)remainder * i);
+			afterPushObject.transform.localEulerAngles = new Vector3 (0f, 0f, remainder * i);
 			// Each trace is pushed to index 0, so traces end up in reverse creation order behind
 			// everything added later.
 			afterPushObject.transform.SetSiblingIndex(0);

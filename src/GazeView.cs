@@ -223,6 +223,8 @@ public class GazeView: MonoBehaviour //ゲームの記録
             if (Reset_Data)
         {
             Start();
+            // A retry repeats the round, so the round counter stays where it was.
+            startCount_int--;
             Reset_Data = false;
         }
     }
@@ -291,8 +293,8 @@ public class GazeView: MonoBehaviour //ゲームの記録
             sw.WriteLine("#Screen_X(px),Screen_Y(px),GazeDataCount");
             sw.WriteLine(resolution[0].ToString() + "," + resolution[1].ToString() + "," + datacount.ToString()+",30");//ヒートマップに入力した値を入力
             sw.WriteLine("#GameTime,Gaze_X,Gaze_Y,");
-            // Writes countend - 1 rows, so the last recorded sample is left out of the log.
-            for (int i = 0; i < countend - 1; i++)
+            // Writes countend rows, one for each recorded sample.
+            for (int i = 0; i < countend; i++)
             {
                 sw.Write(GameTime[i].ToString("f3"));
                 sw.Write(",");

@@ -459,6 +459,11 @@ public class PDFCreate : MonoBehaviour
         RenderTexture.active = rt;
 
         //スクリーンショットを作る
+        // The previous capture was already added to the PDF.
+        if (capturedTex != null)
+        {
+            Destroy(capturedTex);
+        }
         capturedTex = new Texture2D(width, height, TextureFormat.RGB24, false);
         capturedTex.ReadPixels(new Rect(0, 0, width, height), 0, 0);
         capturedTex.Apply();
@@ -468,6 +473,8 @@ public class PDFCreate : MonoBehaviour
 
         // カメラの設定を解除
         cam.targetTexture = null;
+        RenderTexture.active = null;
+        Destroy(rt);
     }
 
     /// <summary>

@@ -101,6 +101,7 @@ public class StaticVariableField_For_GazeTest : MonoBehaviour
     public static string Save_PanelPos_str; //どこを空白にするーか
     public static bool Save_Animation; //消えるときのアニメーション(true or false)
     public static string Save_Design; //パネルのデザイン名
+    public static bool Saved_bool; //"Both"モードの前の設定を保存したか(タイトルで戻すまで)
 
     //"Both"モードで使用する設定値
     private const int TOTAL = 6;
@@ -113,15 +114,20 @@ public class StaticVariableField_For_GazeTest : MonoBehaviour
     void Awake()
     {
         // In "Both" mode the user's settings are saved to the Save_ fields and then replaced with
-        // the fixed short-test values. They must be saved first, or they are lost.
+        // the fixed short-test values. They must be saved first, or they are lost; a reload of the
+        // scene keeps the saved ones until the title restores them.
         if(PlayMode == "Both")
         {
-            Save_TotalObjectNum = TOTALOBJECTNUM;
-            Save_TotalObjectNum_Following = TOTALOBJECTNUM_FOLLOWING;
-            Save_WordLoopCount = WORD_LOOPCOUNT;
-            Save_Animation = DestroyAnimationFlag;
-            Save_PanelPos_str = PanelPos_str;
-            Save_Design = PanelTextureName;
+            if(!Saved_bool)
+            {
+                Save_TotalObjectNum = TOTALOBJECTNUM;
+                Save_TotalObjectNum_Following = TOTALOBJECTNUM_FOLLOWING;
+                Save_WordLoopCount = WORD_LOOPCOUNT;
+                Save_Animation = DestroyAnimationFlag;
+                Save_PanelPos_str = PanelPos_str;
+                Save_Design = PanelTextureName;
+                Saved_bool = true;
+            }
 
             TOTALOBJECTNUM = 6;
             TOTALOBJECTNUM_FOLLOWING = 5;
@@ -172,6 +178,7 @@ public class StaticVariableField_For_GazeTest : MonoBehaviour
         TotalScore = 0; //トータルスコア
         TotalScore_Following = 0; //追視課題のスコア
         CreatedParam = false; //パラメーターを作成したかどうか
+        CreatedParam_Following = false;
         FirstObjectDestroyed = false;
 
         Cheating_bool = false;

@@ -27,6 +27,7 @@ public class TitleManager : MonoBehaviour
             StaticVariableField_For_GazeTest.PanelPos_str = StaticVariableField_For_GazeTest.Save_PanelPos_str;
             StaticVariableField_For_GazeTest.DestroyAnimationFlag = StaticVariableField_For_GazeTest.Save_Animation;
             StaticVariableField_For_GazeTest.PanelTextureName = StaticVariableField_For_GazeTest.Save_Design;
+            StaticVariableField_For_GazeTest.Saved_bool = false;
 
         }
 

@@ -58,7 +58,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ConsentIsAskedOnlyForANewNameAndDisagreeingReturnsToTheTitle()
+        public void ConsentIsAskedOnlyForANewNameAndDisagreeingReturnsToTheTitleAndARetryKeepsTheSettings()
         {
             using (PlayerRun run = new PlayerRun())
             {
@@ -68,6 +68,12 @@ namespace Tests
                 Assert.Equal(new[] { "canvas enabled True", "canvas enabled False", "canvas enabled True" },
                     run.Lines().Where(l => l.StartsWith("ConsentFormCanvas: ")).Select(l => l.Substring(19)));
                 Assert.NotNull(run.Printed("TitleText"));
+
+                // The retry reloads the experiment; the title still brings back the loop count chosen before it.
+                run.Run("click OptionBtn\nselect LoopCountSlider 3\nclick OptionBackBtn\nclick ExperimentBtn\nwait 0.2\nclick AgreeBtn\nkey X\nwait 6\n" +
+                    "click RestartBtn\nwait 0.5\nkey T\nwait 0.5\nclick OptionBtn\nprint LoopCountText\nquit");
+                Assert.Contains("Scenes: GazeTestScene, GazeTestScene", run.Output);
+                Assert.Equal("3", run.Printed("LoopCountText"));
             }
         }
 

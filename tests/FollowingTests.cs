@@ -44,11 +44,14 @@ namespace Tests
                 string[] csv = File.ReadAllLines(run.Files("YOUR_RECORD/GazeFollowing", "GazeFollow_*.csv").Single());
                 Assert.Equal("1,2,3,4,5", string.Join(",", csv.SkipWhile(l => l != "ObjectNumber,Linarity,Accuracy").Skip(1).Take(5).Select(l => l.Split(',')[0])));
 
-                // A pointer left still, far from the runs: every distance is past the maximum.
-                output = run.Run(Game(3, "mouse 100 100\nwait 30"));
-                Assert.Equal(new float[] { 0, 0, 0 }, Logged(output, "Accuracy"));
-                Assert.Equal(new float[] { 1, 1, 1 }, Logged(output, "Linearity"));
+                // A pointer left still, far from the runs: every distance is past the maximum. A second
+                // game after the title scores afresh.
+                string still = Game(3, "mouse 100 100\nwait 30");
+                output = run.Run(still.Replace("quit", "key T\nwait 0.5\n") + still.Substring(PlayerRun.AcceptLicence.Length));
+                Assert.Equal(new float[] { 0, 0, 0, 0, 0, 0 }, Logged(output, "Accuracy"));
+                Assert.Equal(new float[] { 1, 1, 1, 1, 1, 1 }, Logged(output, "Linearity"));
                 Assert.Equal("スコア : 50.00", run.Printed("ScoreText_Following"));
+                Assert.Equal("スコア : 50.00", run.Printed("ScoreText_3"));
             }
         }
     }

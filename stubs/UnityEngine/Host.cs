@@ -239,6 +239,7 @@ namespace UnityEngine
                     c.destroyed = true;
                     c.gameObject.components.Remove(c);
                 }
+                else d.Value.destroyed = true;
             }
             objects.RemoveAll(g => g.destroyed);
         }

@@ -9,7 +9,7 @@ using System.Threading;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         readonly string url;
         readonly WWWForm form;
@@ -50,5 +50,8 @@ namespace UnityEngine.Networking
             }) { IsBackground = true }.Start();
             return op;
         }
+
+        /// <summary>The request holds nothing native here.</summary>
+        public void Dispose() { }
     }
 }
