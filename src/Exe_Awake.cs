@@ -222,10 +222,12 @@ public class Exe_Awake : MonoBehaviour {
 	private void OnApplicationQuit() {
 		if (cmdprocess != null)
 		{
-			// Asks for a clean exit, waits up to 1.5 s, then kills the process regardless.
+			// Asks for a clean exit, waits up to 1.5 s, then kills the process if it still runs.
 			cmdprocess.StandardInput.WriteLine("exit");
-			cmdprocess.WaitForExit(1500);
-			cmdprocess.Kill();
+			if (!cmdprocess.WaitForExit(1500))
+			{
+				cmdprocess.Kill();
+			}
 			cmdprocess.Dispose();
 			cmdprocess = null;
 		}

@@ -26,6 +26,7 @@ public class SetCursor : MonoBehaviour
                 if(cursorImage.height > resizeScale)
                 {
                     TextureScale.Bilinear(cursorImage, resizeScale, resizeScale);
+                    CursorImage = cursorImage;
                 }
                 else if(cursorImage.height < resizeScale)
                 {
@@ -57,13 +58,13 @@ public class SetCursor : MonoBehaviour
                     copyTex.Apply();
 
                     TextureScale.Bilinear(copyTex, resizeScale, resizeScale);
-                    
+                    CursorImage = copyTex;
+
                     Debug.Log("CursorImageCreate");
                 }
             }
             else
             {
-                // The static CursorImage is assigned only in this branch.
                 CursorImage = cursorImage;
                 Debug.Log("CursorImage");
             }

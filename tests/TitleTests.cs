@@ -15,6 +15,8 @@ namespace Tests
             {
                 string output = run.Run("click GazeTestBtn\nwait 0.2\n" + PlayerRun.AcceptLicence + "wait 0.1\nquit");
                 Assert.DoesNotContain("GazeTestScene", output);
+                // The cursor image, larger than a twentieth of the screen width, is scaled and set.
+                Assert.Contains("Cursor Set.", output);
                 string[] lines = File.ReadAllLines(run.PathOf("Player_Data/StreamingAssets/LicenceAccept.txt"));
                 Assert.Equal("OK", lines[0]);
                 Assert.StartsWith("Date:", lines[1]);
